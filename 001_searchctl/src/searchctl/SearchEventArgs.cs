@@ -1,5 +1,7 @@
 using System;
 
+namespace searchctl
+{
 /// <summary>
 /// Carries the text of one search request; SearchString is read-only after construction.
 /// </summary>
@@ -20,3 +22,4 @@ public class SearchEventArgs : EventArgs
 	
 	private String search;
  }
+}
