@@ -3,10 +3,73 @@ using dbutil;
 
 namespace jalveto
 {
+    public enum eState
+    {
+        Idle, PriceDownloading, PriceDownloaded, PriceUpdating, PriceUpdated, PriceUpdatingError,
+        PriceFileNotFound, PriceNotConnection, CancellationUpdating, PicsDownloadingStart, PicsDownloading,
+        PicsDownloaded, FileNotFound, NotConnection, OrderSending, OrderSent, OrderNotConnection
+    }
+
+    public struct State
+    {
+        public bool StopSignal;
+        public int LineProcessed;
+        public eState ProcessState;
+    }
+
 	public class PState : IDisposable
 	{
         private State state;
         private System.ValueType ps;
+
+        private delegate void StateChange(ref State s);
+
+        public PState(State state)
+        {
+            this.state = state;
+            ps = state;
+        }
+
+        /// <summary>
+        /// Replaces the boxed state under the lock of the box it read; a writer that locked a box
+        /// already replaced tries again on the new one.
+        /// </summary>
+        private void Change(StateChange change)
+        {
+            while (true)
+            {
+                object box = ps;
+                System.Threading.Monitor.Enter(box);
+                try
+                {
+                    if (box != ps)
+                        continue;
+                    State a = (State)box;
+                    change(ref a);
+                    ps = a;
+                    return;
+                }
+                finally
+                {
+                    System.Threading.Monitor.Exit(box);
+                }
+            }
+        }
+
+        public void Reset()
+        {
+            Change((ref State s) => { s.ProcessState = eState.Idle; s.LineProcessed = 0; s.StopSignal = false; });
+        }
+
+        public void IncrementLineProcessed()
+        {
+            IncrementLineProcessed(1);
+        }
+
+        public void IncrementLineProcessed(int n)
+        {
+            Change((ref State s) => s.LineProcessed += n);
+        }
 
         protected virtual void Dispose(bool disposing){
 			if(disposing){
@@ -28,6 +91,7 @@ namespace jalveto
                 System.Threading.Monitor.Exit(ps); 
                 return b; 
             }
+            set { Change((ref State s) => s.StopSignal = value); }
         }
         public int LineProcessed
         {
@@ -48,6 +112,7 @@ namespace jalveto
                 System.Threading.Monitor.Exit(ps); 
                 return b; 
             }
+            set { Change((ref State s) => s.ProcessState = (eState)value); }
         }
 
         #region Члены интерфейса IDisposable
