@@ -40,6 +40,15 @@ namespace jalveto {
 		private bool bNoImageDisplayed;
 		private string imagesDir;
 		private string FindCondition;
+		private Image noPhotoImage;
+		// StatePnl text for each eState, in its order.
+		private static readonly string[] StateText = {
+			"Готово", "Загрузка прайс-листа...", "Прайс-лист загружен", "Обновление прайс-листа...",
+			"Прайс-лист обновлён", "Ошибка обновления прайс-листа", "Прайс-лист не найден на сервере",
+			"Нет связи с сервером", "Обновление прервано", "Загрузка изображений...", "Загрузка изображений...",
+			"Изображения загружены", "Изображение не найдено на сервере", "Нет связи с сервером",
+			"Отправка заказа...", "Заказ отправлен", "Нет связи с сервером, заказ не отправлен"
+		};
 
 		public OrderWindow(AppKit appkit) {
 			bool bCreated = false;
@@ -51,17 +60,18 @@ namespace jalveto {
 				bNoImageDisplayed = true;
 				delta = 0;
 				InitializeComponent();
+				noPhotoImage = picBox1.Image;
 				sFilter = "";
 				conn = appkit.OleDBConnector;
 				order = new Order(appkit);
-				// запоняем коллекцию категорий
-				FillCategoryList();
 				// заполняем коллекцию прайс-листа
 				tProduct = order.FillPrice();
 				// The CurrencyManager is taken from the form's BindingContext for the same table
 				// the grid is bound to, so positions stay in step with the grid.
 				mcmProduct = (BindingContext[tProduct] as CurrencyManager);
 				dg1.DataSource = tProduct;
+				// запоняем коллекцию категорий
+				FillCategoryList();
 				// заполняем таблицу заказа
 				tOrder = order.FillOrder();
 				mcmOrder = (BindingContext[tOrder] as CurrencyManager);
@@ -70,6 +80,7 @@ namespace jalveto {
 				ChangePriceLable();
 				// установки
 				FormHeight = this.Size.Height;
+				FormWidth = this.Size.Width;
 				Panel1Size = panel1.Size.Width;
 				Splitter5Size = 0;
 				Dg1Width = dg1.Size.Width;
@@ -753,6 +764,116 @@ namespace jalveto {
 			// Remembered so that showing or hiding the progress bar can recompute the layout
 			// without a resize event.
 			currentWidth = wWidth;
+		}
+
+		/// <summary>
+		/// Показ состояния фонового обновления прайса или отправки заказа.
+		/// </summary>
+		private void timer1_Tick(object sender, EventArgs e) {
+			eState state = (eState)order.ps.ProcessState;
+			StatePnl.Text = StateText[(int)state];
+			if (order.MaxLoadingCount > 0) {
+				pb.ProgressBar.Value = Math.Min(pb.Maximum, order.ps.LineProcessed * pb.Maximum / order.MaxLoadingCount);
+			}
+			switch (state) {
+				case eState.PriceUpdated:
+				case eState.PicsDownloaded:
+					timer1.Stop();
+					PriceAfterUpdating();
+					break;
+				case eState.PriceFileNotFound:
+				case eState.PriceNotConnection:
+					timer1.Stop();
+					PriceEnableMenu();
+					break;
+				case eState.OrderSent:
+				case eState.OrderNotConnection:
+					timer1.Stop();
+					EnableMenu();
+					break;
+			}
+		}
+
+		private void dg1_CurrentCellChanged(object sender, EventArgs e) {
+			dg1InitRow();
+		}
+
+		/// <summary>
+		/// Фото текущей строки прайс-листа, если оно загружено (Photo = 2), иначе заглушка.
+		/// </summary>
+		private void DisplayPhoto() {
+			string file = "";
+			if (mcmProduct.Count > 0) {
+				DataRowView row = (DataRowView)mcmProduct.Current;
+				if (Convert.ToString(row["Photo"]).Equals("2")) {
+					file = imagesDir + order.Get1cProdId(Convert.ToString(row["ProdId"])) + ".jpg";
+				}
+			}
+			bool bPhoto = File.Exists(file);
+			Image shown = picBox1.Image;
+			// Read through a stream: under Mono the backslashes of the path are mapped for streams only.
+			picBox1.Image = bPhoto ? Image.FromStream(new MemoryStream(File.ReadAllBytes(file))) : noPhotoImage;
+			if (!bNoImageDisplayed) {
+				shown.Dispose();
+			}
+			bNoImageDisplayed = !bPhoto;
+		}
+
+		// цифра на прайс-листе открывает окно ввода количества с этой цифрой
+		private void dg1_KeyPress(object sender, KeyPressEventArgs e) {
+			if (char.IsDigit(e.KeyChar)) {
+				ShowNumWindow(e.KeyChar.ToString());
+			}
+		}
+
+		private void dg1_DoubleClick(object sender, EventArgs e) {
+			ShowNumWindow("");
+		}
+
+		/// <summary>
+		/// Открыть окно ввода количества; пока оно открыто, прайс-лист недоступен.
+		/// </summary>
+		private void ShowNumWindow(string text) {
+			CloseNumWindow();
+			dg1.Enabled = false;
+			numWindow = new NumWindow(text, OnInput, OnCloseNumWin);
+			numWindow.Show(this);
+		}
+
+		/// <summary>
+		/// Показать сообщение в маленьком окне.
+		/// </summary>
+		private void NotifyMsg(string msg) {
+			msgWindow?.Close();
+			msgWindow = new MessageWindow(msg);
+			msgWindow.Show(this);
+		}
+
+		private void OrderWindow_FormClosing(object sender, FormClosingEventArgs e) {
+			// несохранённые изменения заказа сохраняются
+			if (OrderSaveBtn.Enabled) {
+				SaveOrder();
+			}
+			// идущее обновление прайс-листа останавливается
+			order.ps.StopSignal = true;
+		}
+
+		/// <summary>
+		/// Сетки, их столбцы наименований и строка состояния растягиваются вместе с окном.
+		/// </summary>
+		private void OrderWindow_Resize(object sender, EventArgs e) {
+			// размеры запоминает конструктор; свёрнутое окно не меняет сетки
+			if (FormWidth == 0 || WindowState == FormWindowState.Minimized) {
+				return;
+			}
+			delta = Size.Width - FormWidth;
+			hdelta = Size.Height - FormHeight;
+			dg1.Width = Dg1Width + delta;
+			Name1.Width = Math.Max(Name1.MinimumWidth, Dg1Col1Width + delta);
+			dg2.Width = Dg2Width + delta;
+			Name2.Width = Math.Max(Name2.MinimumWidth, Dg2Col1Width + delta);
+			dg2.Height = Dg2Height + hdelta;
+			SbarWidthChanged(Size.Width);
 		}
 	}
 }
