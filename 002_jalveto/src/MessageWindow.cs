@@ -19,7 +19,7 @@ namespace jalveto {
 			Controls.Add(MsgLabel);
 			Controls.Add(OkBtn);
 			AcceptButton = OkBtn;
-			Text = "Тракторзапчасть-Клиент";
+			Text = "Сообщение";
 			FormBorderStyle = FormBorderStyle.FixedDialog;
 			MaximizeBox = false;
 			MinimizeBox = false;

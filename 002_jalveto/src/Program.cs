@@ -21,7 +21,7 @@ namespace jalveto {
 			appkit.State = new PState(new State());
 			Form MainWindow = new Form();
 			MainWindow.IsMdiContainer = true;
-			MainWindow.Text = "Тракторзапчасть-Клиент";
+			MainWindow.Text = "Клиент заказов";
 			MainWindow.WindowState = FormWindowState.Maximized;
 			OrderWindow orderWindow = new OrderWindow(appkit);
 			orderWindow.MdiParent = MainWindow;
