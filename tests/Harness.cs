@@ -48,12 +48,15 @@ namespace jalveto.Tests
 
         public T Get<T>(string field)
         {
-            return (T)typeof(OrderWindow).GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Window);
+            return Field<T>(Window, field);
         }
 
-        public object Call(string method, params object[] args)
+        /// <summary>
+        /// A private field of a window or control.
+        /// </summary>
+        public static T Field<T>(object owner, string field)
         {
-            return Window.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Window, args);
+            return (T)owner.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
         }
 
         public DataGridView Dg1 { get { return Get<DataGridView>("dg1"); } }

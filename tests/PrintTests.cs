@@ -2,7 +2,6 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using Xunit;
@@ -27,7 +26,7 @@ namespace jalveto.Tests
                 Assert.True(rep.Visible);
                 string pdfDir = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "PDF");
                 DateTime start = DateTime.Now.AddSeconds(-1);
-                ((ToolStripButton)typeof(RepOrder).GetField("PrintBtn", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(rep)).PerformClick();
+                Harness.Field<ToolStripButton>(rep, "PrintBtn").PerformClick();
                 rep.Close();
                 string pdf = null;
                 Harness.Pump(() => (pdf = Directory.Exists(pdfDir) ? Directory.GetFiles(pdfDir, "*.pdf").FirstOrDefault(f => File.GetLastWriteTime(f) >= start && new FileInfo(f).Length > 0) : null) != null, 60000);

@@ -1,4 +1,3 @@
-using System.Reflection;
 using System.Windows.Forms;
 using searchctl;
 using Xunit;
@@ -57,9 +56,9 @@ namespace jalveto.Tests
             using (Harness h = new Harness(Price))
             {
                 searchctlControl search = h.Get<searchctlControl>("searchctlControl1");
-                TextBox box = (TextBox)typeof(searchctlControl).GetField("SearchTextBox", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(search);
-                Button down = (Button)typeof(searchctlControl).GetField("SearchDownbtn", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(search);
-                Button up = (Button)typeof(searchctlControl).GetField("SearchUpbtn", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(search);
+                TextBox box = Harness.Field<TextBox>(search, "SearchTextBox");
+                Button down = Harness.Field<Button>(search, "SearchDownbtn");
+                Button up = Harness.Field<Button>(search, "SearchUpbtn");
                 box.Text = "ФИЛЬТР";
                 down.PerformClick();
                 Assert.Equal(2, h.Dg1.CurrentCellAddress.Y);
