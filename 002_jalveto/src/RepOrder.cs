@@ -97,7 +97,7 @@ namespace jalveto {
 				y += lineHeight;
 				nextRow++;
 			}
-			e.HasMorePages = nextRow < appkit.NumRowsInRep || y + lineHeight >= bottom;
+			e.HasMorePages = nextRow < appkit.NumRowsInRep || y + 2 * lineHeight > bottom;
 			if (!e.HasMorePages) {
 				e.Graphics.DrawString(string.Format("Итого: {0:N2} руб.", appkit.TotalOrder), font, Brushes.Black, left, y + lineHeight);
 			}
