@@ -81,11 +81,10 @@ namespace System.Data.OleDb
 
     public class OleDbCommandBuilder
     {
-        private SqliteCommandBuilder builder;
-
+        // The builder hooks itself to the adapter's updates.
         public OleDbCommandBuilder(OleDbDataAdapter adapter)
         {
-            builder = new SqliteCommandBuilder(adapter.Adapter);
+            new SqliteCommandBuilder(adapter.Adapter);
         }
     }
 }
