@@ -91,17 +91,20 @@ namespace jalveto.Tests
             }
         }
 
-        public void Close()
+        /// <summary>
+        /// Makes a row of the price list current, as a click on it does.
+        /// </summary>
+        public void SelectPrice(int row)
         {
-            Main.Close();
+            Dg1.CurrentCell = Dg1["Name1", row];
             Pump(null);
-            Main.Dispose();
         }
 
         public void Dispose()
         {
-            if (!Main.IsDisposed)
-                Close();
+            Main.Close();
+            Pump(null);
+            Main.Dispose();
             Directory.SetCurrentDirectory(BaseDir);
         }
     }

@@ -12,18 +12,12 @@ namespace jalveto.Tests
             return h.Get<ToolStripStatusLabel>("SumPnl").Text;
         }
 
-        private static void Select(Harness h, int row)
-        {
-            h.Dg1.CurrentCell = h.Dg1["Name1", row];
-            Harness.Pump(null);
-        }
-
         [Fact]
         public void AddButtonAddsOneUnitAndTotalsFollow()
         {
             using (Harness h = new Harness(StartTests.Price))
             {
-                Select(h, 1);
+                h.SelectPrice(1);
                 h.Click("OrderAddBtn");
                 h.Click("OrderAddBtn");
                 Assert.Equal(1, h.Dg2.Rows.Count);
@@ -38,7 +32,7 @@ namespace jalveto.Tests
         {
             using (Harness h = new Harness(StartTests.Price))
             {
-                Select(h, 1);
+                h.SelectPrice(1);
                 Harness.Raise(h.Dg1, "OnKeyPress", new KeyPressEventArgs('5'));
                 NumWindow numWindow = h.Get<NumWindow>("numWindow");
                 Assert.True(numWindow.Visible);
@@ -69,7 +63,7 @@ namespace jalveto.Tests
         {
             using (Harness h = new Harness(StartTests.Price))
             {
-                Select(h, 1);
+                h.SelectPrice(1);
                 h.Click("OrderAddBtn");
                 DataGridView dg2 = h.Dg2;
                 dg2.CurrentCell = dg2["Num", 0];
@@ -99,7 +93,7 @@ namespace jalveto.Tests
             {
                 for (int row = 0; row < 3; row++)
                 {
-                    Select(h, row);
+                    h.SelectPrice(row);
                     h.Click("OrderAddBtn");
                 }
                 h.Dg2.CurrentCell = h.Dg2["Name2", 0];
@@ -119,10 +113,10 @@ namespace jalveto.Tests
             using (Harness h = new Harness(StartTests.Price))
             {
                 dir = h.Dir;
-                Select(h, 0);
+                h.SelectPrice(0);
                 h.Click("OrderAddBtn");
                 h.Click("OrderSaveBtn");
-                Select(h, 3);
+                h.SelectPrice(3);
                 h.Click("OrderAddBtn");
                 h.Click("OrderAddBtn");
             }
@@ -145,10 +139,10 @@ namespace jalveto.Tests
                     photo.Save(Path.Combine("images", "00000101.jpg"), System.Drawing.Imaging.ImageFormat.Jpeg);
                 PictureBox picBox1 = h.Get<PictureBox>("picBox1");
                 Image placeholder = picBox1.Image;
-                Select(h, 2);
+                h.SelectPrice(2);
                 Assert.Equal(20, picBox1.Image.Width);
                 Assert.False(h.Get<bool>("bNoImageDisplayed"));
-                Select(h, 1);
+                h.SelectPrice(1);
                 Assert.Same(placeholder, picBox1.Image);
                 Assert.True(h.Get<bool>("bNoImageDisplayed"));
             }

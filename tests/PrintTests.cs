@@ -17,7 +17,7 @@ namespace jalveto.Tests
             {
                 foreach (int row in new[] { 1, 3 })
                 {
-                    h.Dg1.CurrentCell = h.Dg1["Name1", row];
+                    h.SelectPrice(row);
                     h.Click("OrderAddBtn");
                 }
                 h.Click("OrderAddBtn");

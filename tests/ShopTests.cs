@@ -106,7 +106,7 @@ namespace jalveto.Tests
         {
             using (Harness h = new Harness(StartTests.Price))
             {
-                h.Dg1.CurrentCell = h.Dg1["Name1", 3];
+                h.SelectPrice(3);
                 h.Click("OrderAddBtn");
                 h.Click("OrderAddBtn");
                 // the warning is a modal message box: a timer on this thread closes it
