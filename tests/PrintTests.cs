@@ -13,13 +13,14 @@ namespace jalveto.Tests
         [Fact]
         public void PrintPreviewsRequestAndPrintsItOnDefaultPrinter()
         {
-            using (Harness h = new Harness(StartTests.Price))
+            // a saved order with prices of thousands and a sum of six figures, and a line added now
+            string[] sql = StartTests.Price.Concat(new[] {
+                "insert into Product values (301, 1, 'Колодки тормозные передние', 1, 1890.4, 1.1, 0)",
+                "insert into OrderTbl values (301, 'Колодки тормозные передние', 7, 1890.4, 13232.8, 1.1, 7.7)",
+                "insert into OrderTbl values (102, 'Фильтр воздушный', 120, 1200, 144000, 1.2, 144)" }).ToArray();
+            using (Harness h = new Harness(sql))
             {
-                foreach (int row in new[] { 1, 3 })
-                {
-                    h.SelectPrice(row);
-                    h.Click("OrderAddBtn");
-                }
+                h.SelectPrice(2);
                 h.Click("OrderAddBtn");
                 h.Click("PrintBtn");
                 RepOrder rep = Application.OpenForms.OfType<RepOrder>().Single();
@@ -36,9 +37,10 @@ namespace jalveto.Tests
                 string printed = Regex.Replace(text.StandardOutput.ReadToEnd(), @"\s+", "");
                 text.WaitForExit();
                 Assert.Contains("№НаименованиеКол.Ед.ЦенаСуммаВес", printed);
-                Assert.Contains("1Ременьвентилятора1шт.480.00480.000.300", printed);
-                Assert.Contains("2Фильтрмасляный2шт.350.50701.000.800", printed);
-                Assert.Contains("Итого:1,181.00руб.", printed);
+                Assert.Contains("1Колодкитормозныепередние7шт.1,890.4013,232.807.700", printed);
+                Assert.Contains("2Ременьвентилятора1шт.480.00480.000.300", printed);
+                Assert.Contains("3Фильтрвоздушный120шт.1,200.00144,000.00144.000", printed);
+                Assert.Contains("Итого:157,712.80руб.", printed);
             }
         }
     }

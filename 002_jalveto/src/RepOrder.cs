@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Printing;
+using System.Linq;
 using System.Windows.Forms;
 
 namespace jalveto {
@@ -41,8 +42,9 @@ namespace jalveto {
 	/// Окно просмотра заявки; кнопка Печать печатает её на принтере по умолчанию.
 	/// </summary>
 	public class RepOrder : Form {
-		// левые края столбцов в пунктах: №, наименование, кол., ед., цена, сумма, вес; последний - правый край
-		private static readonly float[] ColLeft = { 0, 22, 212, 252, 278, 336, 400, 451 };
+		private static readonly string[] Header = { "№", "Наименование", "Кол.", "Ед.", "Цена", "Сумма", "Вес" };
+		// отступ справа от столбца, в пунктах
+		private const float Gap = 3;
 		private AppKit appkit;
 		private PrintDocument document;
 		private ToolStripButton PrintBtn;
@@ -84,16 +86,15 @@ namespace jalveto {
 			float left = e.MarginBounds.Left * 0.72f;
 			float y = e.MarginBounds.Top * 0.72f;
 			float bottom = e.MarginBounds.Bottom * 0.72f;
+			float[] widths = ColumnWidths(e.Graphics, font, e.MarginBounds.Width * 0.72f);
 			if (nextRow == 0) {
 				e.Graphics.DrawString("Заявка " + appkit.ParameterKeeper.GetParameter("org"), new Font(font, FontStyle.Bold), Brushes.Black, left, y);
 				y += 2 * lineHeight;
-				DrawLine(e.Graphics, font, left, y, "№", "Наименование", "Кол.", "Ед.", "Цена", "Сумма", "Вес");
+				DrawLine(e.Graphics, font, widths, left, y, Header);
 				y += lineHeight;
 			}
 			while (nextRow < appkit.NumRowsInRep && y + lineHeight < bottom) {
-				ClsItem item = appkit.RepCollection[nextRow];
-				DrawLine(e.Graphics, font, left, y, item.Num.ToString(), item.Name, item.Quantity.ToString(), item.Unit,
-					item.Price.ToString("N2"), item.Sum.ToString("N2"), item.Weight.ToString("N3"));
+				DrawLine(e.Graphics, font, widths, left, y, Cells(appkit.RepCollection[nextRow]));
 				y += lineHeight;
 				nextRow++;
 			}
@@ -103,20 +104,43 @@ namespace jalveto {
 			}
 		}
 
+		private static string[] Cells(ClsItem item) {
+			return new string[] { item.Num.ToString(), item.Name, item.Quantity.ToString(), item.Unit,
+				item.Price.ToString("N2"), item.Sum.ToString("N2"), item.Weight.ToString("N3") };
+		}
+
 		/// <summary>
-		/// Ячейки строки, укороченные до ширины столбцов. Текст выводится в точке: печать под Mono
-		/// не выводит текст в прямоугольник.
+		/// Ширины столбцов в пунктах: каждому - по самой широкой ячейке и отступ, наименованию - остаток;
+		/// отступ последнего столбца лежит за правым полем.
 		/// </summary>
-		private static void DrawLine(Graphics g, Font font, float left, float y, params string[] cells) {
+		private float[] ColumnWidths(Graphics g, Font font, float pageWidth) {
+			float[] widths = new float[Header.Length];
+			for (int row = -1; row < appkit.NumRowsInRep; row++) {
+				string[] cells = row < 0 ? Header : Cells(appkit.RepCollection[row]);
+				for (int i = 0; i < cells.Length; i++) {
+					widths[i] = Math.Max(widths[i], g.MeasureString(cells[i], font).Width + Gap);
+				}
+			}
+			widths[1] = 0;
+			widths[1] = pageWidth + Gap - widths.Sum();
+			return widths;
+		}
+
+		/// <summary>
+		/// Ячейки строки; наименование укорачивается до ширины столбца. Текст выводится в точке: печать
+		/// под Mono не выводит текст в прямоугольник.
+		/// </summary>
+		private static void DrawLine(Graphics g, Font font, float[] widths, float x, float y, string[] cells) {
 			for (int i = 0; i < cells.Length; i++) {
-				float width = ColLeft[i + 1] - ColLeft[i] - 4;
+				float width = widths[i] - Gap;
 				string text = cells[i];
-				while (text.Length > 1 && g.MeasureString(text, font).Width > width) {
+				while (i == 1 && text.Length > 1 && g.MeasureString(text, font).Width > width) {
 					text = text.Substring(0, text.Length - 1);
 				}
 				// текстовые столбцы - влево, числа - вправо
-				float x = (i == 1 || i == 3) ? ColLeft[i] : ColLeft[i] + width - g.MeasureString(text, font).Width;
-				g.DrawString(text, font, Brushes.Black, left + x, y);
+				float shift = (i == 1 || i == 3) ? 0 : width - g.MeasureString(text, font).Width;
+				g.DrawString(text, font, Brushes.Black, x + shift, y);
+				x += widths[i];
 			}
 		}
 	}
