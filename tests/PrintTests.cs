@@ -32,15 +32,15 @@ namespace jalveto.Tests
                 string pdf = null;
                 Harness.Pump(() => (pdf = Directory.Exists(pdfDir) ? Directory.GetFiles(pdfDir, "*.pdf").FirstOrDefault(f => File.GetLastWriteTime(f) >= start && new FileInfo(f).Length > 0) : null) != null, 60000);
                 Harness.Pump(null);
-                Process text = Process.Start(new ProcessStartInfo("pdftotext", "-layout \"" + pdf + "\" -") { UseShellExecute = false, RedirectStandardOutput = true });
-                // the words of each line, as pdftotext spaces them apart
-                string printed = Regex.Replace(text.StandardOutput.ReadToEnd(), @"\s+", "");
+                Process text = Process.Start(new ProcessStartInfo("pdftotext", "-raw \"" + pdf + "\" -") { UseShellExecute = false, RedirectStandardOutput = true });
+                // the words in the order printed: a cut number or two cells run together fail
+                string printed = Regex.Replace(text.StandardOutput.ReadToEnd(), @"\s+", " ");
                 text.WaitForExit();
-                Assert.Contains("№НаименованиеКол.Ед.ЦенаСуммаВес", printed);
-                Assert.Contains("1Колодкитормозныепередние7шт.1,890.4013,232.807.700", printed);
-                Assert.Contains("2Ременьвентилятора1шт.480.00480.000.300", printed);
-                Assert.Contains("3Фильтрвоздушный120шт.1,200.00144,000.00144.000", printed);
-                Assert.Contains("Итого:157,712.80руб.", printed);
+                Assert.Contains("№ Наименование Кол. Ед. Цена Сумма Вес", printed);
+                Assert.Contains("1 Колодки тормозные передние 7 шт. 1,890.40 13,232.80 7.700", printed);
+                Assert.Contains("2 Ремень вентилятора 1 шт. 480.00 480.00 0.300", printed);
+                Assert.Contains("3 Фильтр воздушный 120 шт. 1,200.00 144,000.00 144.000", printed);
+                Assert.Contains("Итого: 157,712.80 руб.", printed);
             }
         }
     }
