@@ -84,6 +84,25 @@ namespace jalveto.Tests
         }
 
         [Fact]
+        public void StateIsReadWhileTheWorkerChangesIt()
+        {
+            PState ps = new PState(new State());
+            bool done = false;
+            System.Threading.Thread worker = new System.Threading.Thread(() => { while (!System.Threading.Volatile.Read(ref done)) ps.IncrementLineProcessed(); });
+            worker.Start();
+            try
+            {
+                for (int i = 0; i < 1000000; i++)
+                    Assert.True(ps.LineProcessed >= 0 && ps.ProcessState.Equals(eState.Idle) && !ps.StopSignal);
+            }
+            finally
+            {
+                System.Threading.Volatile.Write(ref done, true);
+                worker.Join();
+            }
+        }
+
+        [Fact]
         public void UpdateWithoutPriceFileOrServerSaysSoAndEnablesMenu()
         {
             using (Harness h = new Harness(StartTests.Price))

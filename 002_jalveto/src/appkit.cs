@@ -85,10 +85,11 @@ namespace jalveto
         public bool StopSignal 
         {
             get { 
-                System.Threading.Monitor.Enter(ps); 
-                State a = (State)ps; 
+                object box = ps;
+                System.Threading.Monitor.Enter(box); 
+                State a = (State)box; 
                 bool b = a.StopSignal; 
-                System.Threading.Monitor.Exit(ps); 
+                System.Threading.Monitor.Exit(box); 
                 return b; 
             }
             set { Change((ref State s) => s.StopSignal = value); }
@@ -97,19 +98,21 @@ namespace jalveto
         {
             get
             {
-                System.Threading.Monitor.Enter(ps);
-                State a = (State)ps;
+                object box = ps;
+                System.Threading.Monitor.Enter(box);
+                State a = (State)box;
                 int b = a.LineProcessed;
-                System.Threading.Monitor.Exit(ps);
+                System.Threading.Monitor.Exit(box);
                 return b;
             }
         }
         public object ProcessState {
              get { 
-                System.Threading.Monitor.Enter(ps); 
-                State a = (State)ps; 
+                object box = ps;
+                System.Threading.Monitor.Enter(box); 
+                State a = (State)box; 
                 object b = a.ProcessState; 
-                System.Threading.Monitor.Exit(ps); 
+                System.Threading.Monitor.Exit(box); 
                 return b; 
             }
             set { Change((ref State s) => s.ProcessState = (eState)value); }
