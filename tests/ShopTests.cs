@@ -84,6 +84,30 @@ namespace jalveto.Tests
         }
 
         [Fact]
+        public void BadPriceOrFailedInsertKeepsOldPriceListAndSaysSo()
+        {
+            string price = Path.Combine(Directory.CreateDirectory(Path.Combine(folder, "exchange", "out")).FullName, "price2.xml");
+            string product = "<product><id>{0}</id><cat>1</cat><name>Новый</name><code/><instock>1</instock><cost>{1}</cost><w>1</w><photo>0</photo></product>";
+            using (Harness h = new Harness(StartTests.Price))
+            {
+                h.Get<AppKit>("appkit").ParameterKeeper.SetParameter("pl", "0");
+                foreach (string[] bad in new[] { new[] { "9 9", "Ошибка обновления прайс-листа" }, new[] { "99", "Обновление прервано" } })
+                {
+                    File.WriteAllText(price, "<price><date>14.12.2026</date><category><id>1</id><name>Фильтры</name></category>"
+                        + string.Format(product, 901, 10) + string.Format(product, bad[0] == "99" ? 901 : 902, bad[0]) + "</price>", Encoding.UTF8);
+                    h.Click("UpdateBtn");
+                    WaitForTimer(h);
+                    Assert.Equal(bad[1], StateText(h));
+                    Assert.True(h.Get<ToolStripButton>("UpdateBtn").Enabled);
+                    Assert.Equal("Прайс-лист", h.Get<Label>("PriceLbl").Text);
+                    Assert.Equal(4, h.Get<Order>("order").FillPrice().Rows.Count);
+                    Assert.Equal(3, h.Get<AppKit>("appkit").OleDBConnector.GetArrayValuesByQuery("Category", "CategoryId", "Name").Count);
+                    h.Get<AppKit>("appkit").ParameterKeeper.SetParameter("pl", "1");
+                }
+            }
+        }
+
+        [Fact]
         public void StateIsReadWhileTheWorkerChangesIt()
         {
             PState ps = new PState(new State());

@@ -131,9 +131,6 @@ namespace jalveto {
 			RepOrderCollection rc_Collection = new RepOrderCollection();
 			int Num_Rows = dg2.Rows.Count;
 			if (Num_Rows == 0) {
-				appkit.RepCollection = null;
-				appkit.NumRowsInRep = 0;
-				appkit.TotalOrder = 0;
 				return;
 			}
 			// Pending cell edits are committed so the printed quantity matches what the user
@@ -778,11 +775,15 @@ namespace jalveto {
 			switch (state) {
 				case eState.PriceUpdated:
 				case eState.PicsDownloaded:
+				case eState.FileNotFound:
+				case eState.NotConnection:
 					timer1.Stop();
 					PriceAfterUpdating();
 					break;
 				case eState.PriceFileNotFound:
 				case eState.PriceNotConnection:
+				case eState.PriceUpdatingError:
+				case eState.CancellationUpdating:
 					timer1.Stop();
 					PriceEnableMenu();
 					break;

@@ -256,7 +256,9 @@ namespace jalveto
 		{
             try
             {
-                this.OrderAdapter.Update(this.tbOrder);
+                // waits while a price update holds the connection in its transaction
+                lock (conn)
+                    this.OrderAdapter.Update(this.tbOrder);
             }
             catch (Exception e)
             {
@@ -307,6 +309,8 @@ namespace jalveto
 
                 StoreLocalPhotos();
 
+                // the old price list stays until the new one is written whole
+                conn.BeginTransaction();
                 conn.ExecuteSQL("delete * from Product");
                 conn.ExecuteSQL("delete * from Category");
 
@@ -428,9 +432,10 @@ namespace jalveto
                             }
                         }
                     }
-                    //записать дату прайс-листа в файл параметров
+                    //записать дату прайс-листа в файл параметров, если прайс-лист записан целиком
                     nodeList = xmlDoc.GetElementsByTagName("date");
-                    appkit.ParameterKeeper.SetParameter("pricedt", nodeList.Item(0).InnerText);
+                    if (bResult)
+                        appkit.ParameterKeeper.SetParameter("pricedt", nodeList.Item(0).InnerText);
                     appkit.ParameterKeeper.Save();
                 }
                 catch (Exception e)
@@ -439,7 +444,9 @@ namespace jalveto
                     conn.Logger.LogError(eMessage.errPriceUpdating, sql);
                     ps.ProcessState = eState.PriceUpdatingError;
                     isPhotoLoading = false;
+                    bResult = false;
                 }
+                conn.EndTransaction(bResult);
                 if (ps.StopSignal)
                 {
                     ps.ProcessState = eState.CancellationUpdating;
@@ -449,7 +456,7 @@ namespace jalveto
                     File.Delete(pathname);
                 }
 
-                if (isPhotoLoading)
+                if (isPhotoLoading && bResult)
                 {
                     Thread.Sleep(1000);
                     if (newphotoList.Count > 0)
@@ -463,9 +470,11 @@ namespace jalveto
                         ps.IncrementLineProcessed(nMaxPhotoLoadingCount);
                     }
                     Thread.Sleep(1100);
-                    ps.ProcessState = eState.PicsDownloaded;
+                    // a failed download keeps its own state
+                    if (!ps.ProcessState.Equals(eState.FileNotFound) && !ps.ProcessState.Equals(eState.NotConnection))
+                        ps.ProcessState = eState.PicsDownloaded;
                 }
-                else
+                else if (bResult)
                 {
                     Thread.Sleep(1100);
                     ps.ProcessState = eState.PriceUpdated;

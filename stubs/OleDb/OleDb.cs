@@ -32,6 +32,31 @@ namespace System.Data.OleDb
                 new SqliteCommand(File.ReadAllText(schema), Connection).ExecuteNonQuery();
             }
         }
+
+        public OleDbTransaction BeginTransaction()
+        {
+            return new OleDbTransaction(Connection.BeginTransaction());
+        }
+    }
+
+    public class OleDbTransaction
+    {
+        internal SqliteTransaction Transaction;
+
+        internal OleDbTransaction(SqliteTransaction transaction)
+        {
+            Transaction = transaction;
+        }
+
+        public void Commit()
+        {
+            Transaction.Commit();
+        }
+
+        public void Rollback()
+        {
+            Transaction.Rollback();
+        }
     }
 
     public class OleDbCommand
@@ -42,6 +67,11 @@ namespace System.Data.OleDb
         {
             // Jet's "delete * from" is SQLite's "delete from".
             Command = new SqliteCommand(Regex.Replace(sql, @"^\s*delete\s+\*\s+from", "delete from", RegexOptions.IgnoreCase), connection.Connection);
+        }
+
+        public OleDbCommand(string sql, OleDbConnection connection, OleDbTransaction transaction) : this(sql, connection)
+        {
+            Command.Transaction = transaction?.Transaction;
         }
 
         public int ExecuteNonQuery()

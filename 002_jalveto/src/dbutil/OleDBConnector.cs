@@ -12,6 +12,7 @@ namespace dbutil
     {
         private OleDbConnection connection;
         private Logger logger;
+        private OleDbTransaction transaction;
 
         public OleDBConnector(string connectionString)
         {
@@ -37,7 +38,7 @@ namespace dbutil
         {
             try
             {
-                new OleDbCommand(sql, connection).ExecuteNonQuery();
+                new OleDbCommand(sql, connection, transaction).ExecuteNonQuery();
                 return true;
             }
             catch (Exception e)
@@ -45,6 +46,26 @@ namespace dbutil
                 logger.LogError(8001, e);
                 return false;
             }
+        }
+
+        /// <summary>
+        /// Starts a transaction that ExecuteSQL takes part in until EndTransaction; till then other
+        /// threads that lock this connector wait.
+        /// </summary>
+        public void BeginTransaction()
+        {
+            System.Threading.Monitor.Enter(this);
+            transaction = connection.BeginTransaction();
+        }
+
+        public void EndTransaction(bool commit)
+        {
+            if (commit)
+                transaction.Commit();
+            else
+                transaction.Rollback();
+            transaction = null;
+            System.Threading.Monitor.Exit(this);
         }
 
         /// <summary>
