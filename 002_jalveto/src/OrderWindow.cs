@@ -131,6 +131,9 @@ namespace jalveto {
 			RepOrderCollection rc_Collection = new RepOrderCollection();
 			int Num_Rows = dg2.Rows.Count;
 			if (Num_Rows == 0) {
+				appkit.RepCollection = null;
+				appkit.NumRowsInRep = 0;
+				appkit.TotalOrder = 0;
 				return;
 			}
 			// Pending cell edits are committed so the printed quantity matches what the user
@@ -153,6 +156,9 @@ namespace jalveto {
 			}
 			catch (Exception e) {
 				conn.Logger.LogError(8003, e);
+				appkit.RepCollection = null;
+				appkit.NumRowsInRep = 0;
+				appkit.TotalOrder = 0;
 				return;
 			}
 		}
@@ -526,8 +532,8 @@ namespace jalveto {
 		/// </summary>
 		private void SaveOrder() {
 			CommitEditing();
-			order.SaveOrder();
-			OrderSaveBtn.Enabled = false;
+			// после неудачного сохранения кнопка остаётся доступной
+			OrderSaveBtn.Enabled = !order.SaveOrder();
 		}
 		private void StartTimer() {
 			timer1.Interval = 1000;

@@ -252,7 +252,7 @@ namespace jalveto
         }
 
 		
-		public void SaveOrder()
+		public bool SaveOrder()
 		{
             try
             {
@@ -263,7 +263,9 @@ namespace jalveto
             catch (Exception e)
             {
                 conn.Logger.LogError(eMessage.errOrderUpdating,e);
+                return false;
             }
+            return true;
 		}
 
         public void UpdatePrice()
@@ -522,10 +524,10 @@ namespace jalveto
             result += "<order>\n";
             result += " <partner>\n";
             result += String.Format("  <name><![CDATA[{0}]]></name>\n", appkit.ParameterKeeper.GetParameter("org"));
-            result += String.Format("  <inn>{0}</inn>\n", appkit.ParameterKeeper.GetParameter("inn"));
+            result += String.Format("  <inn>{0}</inn>\n", System.Security.SecurityElement.Escape(appkit.ParameterKeeper.GetParameter("inn")));
             result += String.Format("  <tel><![CDATA[{0}]]></tel>\n", appkit.ParameterKeeper.GetParameter("tel"));
-            result += String.Format("  <email>{0}</email>\n", appkit.ParameterKeeper.GetParameter("e-mail"));
-            result += String.Format("  <address>{0}</address>\n", appkit.ParameterKeeper.GetParameter("address"));
+            result += String.Format("  <email>{0}</email>\n", System.Security.SecurityElement.Escape(appkit.ParameterKeeper.GetParameter("e-mail")));
+            result += String.Format("  <address>{0}</address>\n", System.Security.SecurityElement.Escape(appkit.ParameterKeeper.GetParameter("address")));
             result += " </partner>\n";
             result += " <products>\n";
             string price;
