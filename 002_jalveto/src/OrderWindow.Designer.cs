@@ -294,6 +294,7 @@ namespace jalveto {
             dataGridViewCellStyle2.WrapMode = System.Windows.Forms.DataGridViewTriState.True;
             this.dg1.RowHeadersDefaultCellStyle = dataGridViewCellStyle2;
             this.dg1.RowHeadersWidth = 25;
+            this.dg1.RowTemplate.Height = 27;
             this.dg1.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
             this.dg1.Size = new System.Drawing.Size(820, 400);
             this.dg1.TabIndex = 0;
