@@ -5,9 +5,9 @@
 # log and the photos are.
 set -e
 cd "$(dirname "$0")"
-dotnet build 002_jalveto/jalveto.csproj
+dotnet build jalveto/jalveto.csproj
 python3 stubs/shop/shop.py 8765 &
 shop=$!
 trap 'kill $shop' EXIT
-cd 002_jalveto/bin/Debug/net48
+cd jalveto/bin/Debug/net48
 MONO_IOMAP=all http_proxy=http://127.0.0.1:8765 mono jalveto.exe
