@@ -55,9 +55,8 @@ namespace jalveto
 		    dWeight = 0;
             nMaxLoadingCount = 0;
 
-            OleDbDataAdapter Cmd = new OleDbDataAdapter("select * from OrderTbl order by Name", conn.GetConnection());
-            OrderAdapter = Cmd;
-            OrderCommandBuilder = new OleDbCommandBuilder(Cmd);
+            OrderAdapter = new OleDbDataAdapter("select * from OrderTbl order by Name", conn.GetConnection());
+            OrderCommandBuilder = new OleDbCommandBuilder(OrderAdapter);
             Orderds = new DataSet();
             tbOrder = new DataTable();
         }
@@ -178,21 +177,17 @@ namespace jalveto
         public DataTable FillPrice()
 		{
             string sql = "select CategoryId, prodid, name, cost, UnitWeight, iif(inStock = 0, \"-\", \"+\") as instocklb, Photo from product";
-            DataTable dtPrice;
 
 			string sqlWhere = " order by name";
             sql += sqlWhere;
 
-			OleDbDataAdapter Cmd = new OleDbDataAdapter();
-			OleDbCommand command = new OleDbCommand(sql, conn.GetConnection());
-			Cmd.SelectCommand = command;
+			OleDbDataAdapter adapter = new OleDbDataAdapter();
+			adapter.SelectCommand = new OleDbCommand(sql, conn.GetConnection());
             DataSet ds = new DataSet();
-			Cmd.Fill(ds,"Product");
+			adapter.Fill(ds,"Product");
 
-            dtPrice = ds.Tables["Product"];
-
-            tbPrice = dtPrice;
-            return dtPrice;
+            tbPrice = ds.Tables["Product"];
+            return tbPrice;
 		}
 
         public DataTable FillOrder()
@@ -200,9 +195,7 @@ namespace jalveto
             Orderds.Clear();
             OrderAdapter.Fill(Orderds, "Order");
 
-            DataTable dtOrder = Orderds.Tables["Order"];
-
-            tbOrder = dtOrder;
+            tbOrder = Orderds.Tables["Order"];
             tbOrder.DefaultView.Sort = "Name";
             return tbOrder;
         }
@@ -230,10 +223,9 @@ namespace jalveto
                 row["Name"] = cur["Name"];
                 row["Num"] = num;
                 row["Cost"] = price;
-                double dnum = num;
-                row["SumInLine"] = dnum * price;
+                row["SumInLine"] = num * price;
                 row["UnitWeight"] = cur["UnitWeight"];
-                row["Weight"] = Convert.ToDouble(cur["UnitWeight"]) * dnum;
+                row["Weight"] = Convert.ToDouble(cur["UnitWeight"]) * num;
                 row.EndEdit();
             }
             else
@@ -328,9 +320,8 @@ namespace jalveto
                     nMaxLoadingCount = allCount;
                     if (isPhotoLoading)
                     {
-                        int phtoN = Convert.ToInt32(Math.Floor(allCount * 0.25));
-                        nMaxPhotoLoadingCount = phtoN;
-                        nMaxLoadingCount += phtoN;
+                        nMaxPhotoLoadingCount = Convert.ToInt32(Math.Floor(allCount * 0.25));
+                        nMaxLoadingCount += nMaxPhotoLoadingCount;
                     }
                     ps.ProcessState = eState.PriceDownloaded;
                     Thread.Sleep(1200);
@@ -463,7 +454,7 @@ namespace jalveto
                     Thread.Sleep(1000);
                     if (newphotoList.Count > 0)
                     {
-                        deltaPhotoLoading = Convert.ToInt32(Math.Floor((Double)(nMaxPhotoLoadingCount / newphotoList.Count)));
+                        deltaPhotoLoading = nMaxPhotoLoadingCount / newphotoList.Count;
                         ps.ProcessState = eState.PicsDownloadingStart;
                         bResult = DownloadingPics();
                     }
@@ -494,7 +485,7 @@ namespace jalveto
             ps.ProcessState = eState.OrderSending;
             string path = urlSite + @"/scripts/rcvorder.php";
 
-            String data, sdata;
+            String sdata;
             byte[] data256;
             sdata = "order=" + GetXMLOrder();
             sdata = sdata.Replace("%", "%25").Replace("&", "%26").Replace("+", "%2B");
@@ -504,8 +495,7 @@ namespace jalveto
             data256 = UTF8Encoding.GetEncoding("UTF-8").GetBytes(sdata);
             try
             {
-                data256 = webClient.UploadData(path, "POST", data256);
-                data = System.Text.Encoding.ASCII.GetString(data256);
+                webClient.UploadData(path, "POST", data256);
                 ps.ProcessState = eState.OrderSent;
             }
             catch (Exception e)
