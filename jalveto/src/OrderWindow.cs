@@ -68,13 +68,13 @@ namespace jalveto {
 				tProduct = order.FillPrice();
 				// The CurrencyManager is taken from the form's BindingContext for the same table
 				// the grid is bound to, so positions stay in step with the grid.
-				mcmProduct = (BindingContext[tProduct] as CurrencyManager);
+				mcmProduct = BindingContext[tProduct] as CurrencyManager;
 				dg1.DataSource = tProduct;
 				// запоняем коллекцию категорий
 				FillCategoryList();
 				// заполняем таблицу заказа
 				tOrder = order.FillOrder();
-				mcmOrder = (BindingContext[tOrder] as CurrencyManager);
+				mcmOrder = BindingContext[tOrder] as CurrencyManager;
 				dg2.DataSource = tOrder;
 				// дата прайс-листа
 				ChangePriceLable();
@@ -180,12 +180,10 @@ namespace jalveto {
 			if (e.RowIndex >= 0) {
 				if (e.ColumnIndex == dg1.Columns["InStock"].Index && e.Value != null) {
 					if (e.Value.ToString() == "-") {
-						Color color = Color.Red;
-						dg1.Rows[e.RowIndex].Cells[e.ColumnIndex].Style.ForeColor = color;
+						dg1.Rows[e.RowIndex].Cells[e.ColumnIndex].Style.ForeColor = Color.Red;
 					}
 					else {
-						Color color = Color.Blue;
-						dg1.Rows[e.RowIndex].Cells[e.ColumnIndex].Style.ForeColor = color;
+						dg1.Rows[e.RowIndex].Cells[e.ColumnIndex].Style.ForeColor = Color.Blue;
 					}
 				}
 			}
@@ -309,13 +307,12 @@ namespace jalveto {
 					// вычисление суммы по строке
 					int num = Convert.ToInt32(dg2.Rows[i].Cells["Num"].Value);
 					double cv = Convert.ToDouble(dg2.Rows[i].Cells["Cost2"].Value);
-					double dnum = num;
 					// Line sum = quantity × price, for example 3 × 125.50 = 376.50; the line
 					// weight uses the hidden per-unit weight column in the same way.
-					double SumInLine = dnum * cv;
+					double SumInLine = num * cv;
 					dg2.Rows[i].Cells["SumInLine"].Value = SumInLine;
 					// нужно считать вес строки
-					double WLine = Convert.ToDouble(dg2.Rows[i].Cells["UnitWeight2"].Value) * dnum;  // вес позиции
+					double WLine = Convert.ToDouble(dg2.Rows[i].Cells["UnitWeight2"].Value) * num;  // вес позиции
 					dg2.Rows[i].Cells["WeightInLine"].Value = WLine;
 					// суммирование
 					summ += SumInLine;
@@ -325,9 +322,8 @@ namespace jalveto {
 			catch(Exception e) {
 				conn.Logger.LogError(8002, e);
 			}
-			string Summa = (summ).ToString("### ### ##0.00");
-			double ABS_weight = BC_weight;
-			string ItogoWeight = ABS_weight.ToString("## ##0.000");
+			string Summa = summ.ToString("### ### ##0.00");
+			string ItogoWeight = BC_weight.ToString("## ##0.000");
 			SumPnl.Text = string.Format("Итого: {0} руб.", Summa);
 			WeightPnl.Text = string.Format("Вес: {0} кг.", ItogoWeight);
 			// EmptyOrder depends on the total sum, not on the row count, so an order whose lines
@@ -633,14 +629,12 @@ namespace jalveto {
 			cb1.ComboBox.Text = "";
 			ChangePriceLable();
 			// загрузить новый прайс-лист
-			DataTable tProduct_tmp = order.FillPrice();
 			// The grid, the field and the Order object must all point to the new table and its
 			// CurrencyManager; keeping an old one breaks adding to the cart.
-			tProduct = tProduct_tmp;
-			dg1.DataSource = tProduct_tmp;
-			CurrencyManager cm = BindingContext[tProduct_tmp] as CurrencyManager;
-			mcmProduct = cm;
-			order.cmProduct = cm;
+			tProduct = order.FillPrice();
+			dg1.DataSource = tProduct;
+			mcmProduct = BindingContext[tProduct] as CurrencyManager;
+			order.cmProduct = mcmProduct;
 		}
 
 		private void searchctlControl1_OnSearchDown(object sender, searchctl.SearchEventArgs e) {
@@ -670,7 +664,7 @@ namespace jalveto {
 			// FindCondition, which later searches after a price update reuse.
 			FindCondition = FindCondition.ToLower();
 			int i;
-			int StartIndex, EndIndex;
+			int EndIndex;
 			int LimitRowNum = tProduct.DefaultView.Count;
 			// Tables with fewer than two visible rows are never searched, so a single matching row
 			// is not found.
@@ -754,15 +748,12 @@ namespace jalveto {
 
 		private void SbarWidthChanged(int wWidth) {
 			if(pb.ProgressBar.Visible) { // применить для показа ProgressBar
-				int a = wWidth - StatePnl.Width - pb.Width;
 				// Status bar widths: the sum panel takes whatever is left after the other panels,
 				// minus a small margin for borders and the grip.
-				SumPnl.Width = a - WeightPnl.Width - 52;
+				SumPnl.Width = wWidth - StatePnl.Width - pb.Width - WeightPnl.Width - 52;
 			}
 			else {
-				int b = wWidth - StatePnl.Width;
-				int m = b - WeightPnl.Width;
-				SumPnl.Width = m - 50;  // подбор опытным методом
+				SumPnl.Width = wWidth - StatePnl.Width - WeightPnl.Width - 50;  // подбор опытным методом
 			}
 			// Remembered so that showing or hiding the progress bar can recompute the layout
 			// without a resize event.
