@@ -137,7 +137,7 @@ namespace searchctl
         /// </summary>
         private void SearchTextBox_KeyPress(object sender, KeyPressEventArgs e)
         {
-            if (e.KeyChar == 13)
+            if (e.KeyChar == (char)Keys.Enter)
             {                
                 SearchDown(SearchTextBox.Text);               
             }
